@@ -10,7 +10,10 @@ public static class TJAds
         RIGHT = 5,
         CENTER = 17,
         TOP = 48,
-        BOTTOM = 80
+        BOTTOM = 80,
+        大 = TOP | 1,
+        下 = BOTTOM | 1,
+        CenterBot = BOTTOM | 1
     }
 
     public enum Tag

@@ -1,5 +1,5 @@
 /*
- * Sends game analytics events as JSON POST requests to a fixed REST endpoint. Each public method
+ * Sends game analytics events as JSON POST requests to a REST endpoint (the Url setting). Each public method
  * builds a two-level dictionary: an outer object with appid and, for account events, who, plus a
  * nested context holding the device and channel fields. That dictionary goes to Send, which
  * serializes it with Json.NET and starts the Request coroutine on a hidden singleton component
@@ -18,9 +18,9 @@ public class TJReYunAPI : MonoBehaviour
 {
     /// <summary>
     /// Base address for all events. Request appends the event name, so the install event posts to
-    /// this address followed by "install".
+    /// this address followed by "install". A setting, so that a run can point it at another collector.
     /// </summary>
-    const string Url = "http://log.reyun.com/receive/rest/";
+    public static string Url = "http://log.reyun.com/receive/rest/";
     static TJReYunAPI _instance;
 
     /// <summary>

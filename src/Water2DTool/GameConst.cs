@@ -1,17 +1,4 @@
 /// <summary>
-/// 游戏状态
-/// </summary>
-public enum E_GameState {
-    /// <summary>
-    /// Members are declared in lifecycle order: create, start, finish, recycle. Their implicit
-    /// values 0 to 3 follow that order, so inserting a member renumbers every later one.
-    /// </summary>
-    createLevel,
-    start,
-    finish,
-    recycleLevel,
-}
-/// <summary>
 /// Skin values are implicit, counting from 0 in declaration order, so inserting a member shifts
 /// every value after it.
 /// </summary>
