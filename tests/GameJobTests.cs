@@ -1,8 +1,33 @@
+// Jobs 1 to 14: the built game run as a user runs it, typed commands in, its output read.
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class GameJobTests
 {
+    static string Line(string output, string path)
+    {
+        return output.Split('\n').Last(l => l.Contains(path));
+    }
+
+    static float PosX(string line)
+    {
+        return float.Parse(Regex.Match(line, @"pos=\(([-\d.]+),").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    static float F(string s)
+    {
+        return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    static string WithMaxLevel(int maxLevel)
+    {
+        var dir = GameRun.NewDataDir();
+        File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"ints\":{\"MaxLevel\":" + maxLevel + "}}");
+        return dir;
+    }
+
     [Fact]
     public void StartScreenShowsCoinsAndPlaysMenuMusic()
     {
@@ -13,14 +38,178 @@ public class GameJobTests
     }
 
     [Fact]
-    public void LevelReachesResultsAndPaysRewardThatCarriesOver()
+    public void LevelSelectEnablesUnlockedLevelsAndGoesBack()
+    {
+        var output = GameRun.Run("click StartBtn; show; click Level2; click LevelView(Clone)/BackBtn; wait 0.5; show");
+        Assert.Contains("LevelView(Clone)/Level1 [button]", output);
+        Assert.Contains("LevelView(Clone)/Level2 [button disabled]", output);
+        Assert.Contains("(button Level2 is not interactable)", output);
+        Assert.DoesNotContain("LevelView(Clone)", output.Substring(output.LastIndexOf("== time")));
+    }
+
+    [Fact]
+    public void SettingsToggleAndSaveAndAnswerGiftCodes()
     {
         var dir = GameRun.NewDataDir();
-        var output = GameRun.Run(GameRun.EatAndFinish + "; show; click EndView(Clone)/BackBtn; wait 3", dir);
-        Assert.Contains("EndView(Clone)/EatNumText text=\"累计吞食量: 2\"", output);
-        Assert.Contains("EndView(Clone)/RewardText text=\"+150\"", output);
-        var again = GameRun.Run("wait 0.5; show; click StartBtn; show", dir);
-        Assert.Contains("StartView(Clone)/GoldText text=\"150\"", again);
-        Assert.Contains("LevelView(Clone)/Level2 [button]", again);
+        var output = GameRun.Run("click SettingBtn; click SoundBtn; click MusicBtn; click ExchangeBtn; type CodeInput 123; click ExchangeBtn; "
+            + "type CodeInput ASBYX1234; click ExchangeBtn; click ExchangeBtn; type CodeInput DSBYX1234; click ExchangeBtn; "
+            + "type CodeInput ZZZZZ1234; click ExchangeBtn; show; click SettingView(Clone)/CloseBtn; wait 0.5; show", dir);
+        Assert.Contains("SettingView(Clone)/SoundOff", output);
+        Assert.Contains("SettingView(Clone)/MusicOff", output);
+        Assert.Contains("Scripts audio=loop(muted)", output);
+        var toasts = Regex.Matches(output, "Tip\\(Clone\\)/Text text=\"([^\"]*)\"").Select(m => m.Groups[1].Value).Take(6).ToArray();
+        Assert.Equal(new[] { "请输入兑换码", "输入兑换码错误", "200金币兑换成功", "您已兑换过此礼包", "500金币兑换成功", "输入兑换码错误" }, toasts);
+        Assert.DoesNotContain("SettingView(Clone)", output.Substring(output.LastIndexOf("== time")));
+        var again = GameRun.Run("click SettingBtn; show", dir);
+        Assert.Contains("SettingView(Clone)/MusicOff", again);
+        Assert.Contains("audio=loop(muted)", again);
+    }
+
+    [Fact]
+    public void CoinOfferAdAddsCoinsThatCountUpAndFly()
+    {
+        var output = GameRun.Run("click GlodAddBtn; click ADButton; show; wait 2.5; show");
+        Assert.Contains("Canvas/Coins/CoinFly(Clone)", output);
+        Assert.Contains("CoinShow/ValueText text=\"450\"", output.Substring(output.LastIndexOf("== time")));
+        Assert.DoesNotContain("CoinFly(Clone)", output.Substring(output.LastIndexOf("== time")));
+    }
+
+    [Fact]
+    public void SkinShopBuysOpensOfferUnlocksByAdsAndSwipes()
+    {
+        var output = GameRun.Run("click GlodAddBtn; click ADButton; click GoldView(Clone)/CloseBtn; click SkinShopBtn; click RightBtn; click BuyBtn; show; "
+            + "click RightBtn; click BuyBtn; wait 0.3; show; click GoldView(Clone)/CloseBtn; click ADBtn; click ADBtn; click ADBtn; show; "
+            + "drag PageView -500 0; drop PageView; show");
+        var shows = output.Split("== time");
+        Assert.Contains("SkinView(Clone)/GoldText text=\"150\"", shows[1]);
+        Assert.DoesNotContain("Page1/Lock", shows[1]);
+        Assert.Contains("SkinView(Clone)/UsingBtn", shows[1]);
+        Assert.Contains("GoldView(Clone)/ADButton", shows[2]);
+        Assert.Contains("Page2/Lock", shows[2]);
+        Assert.DoesNotContain("Page2/Lock", shows[3]);
+        Assert.Contains("SkinParent/SkinModel3(Clone)", shows[4]);
+        Assert.Contains("AdNumText text=\"(0/4)\"", shows[4]);
+    }
+
+    [Fact]
+    public void SkinTrialOffersLockedSkinAndTriesIt()
+    {
+        var output = GameRun.Run("click StartBtn; click Level1; wait 0.5; show; wait 1; show; click UseSkinBtn; wait 0.5; click TaskView(Clone)/StartBtn; wait 0.5; show");
+        var shows = output.Split("== time");
+        Assert.Contains("SkinChange/PanelRoot/ADNum text=\"(0/5)\"", shows[1]);
+        Assert.DoesNotContain("JumpBtn", shows[1]);
+        Assert.Contains("JumpBtn [button]", shows[2]);
+        int skin = int.Parse(Regex.Match(output, "当前皮肤(\\d)").Groups[1].Value);
+        Assert.InRange(skin, 1, 5);
+        Assert.Contains("Player/" + (E_SkinType)skin + " ", shows[3]);
+    }
+
+    [Fact]
+    public void TasksShowAndLevelStartsWithFishAndClock()
+    {
+        var output = GameRun.Run(GameRun.ToTaskView + "; show; click TaskView(Clone)/StartBtn; wait 1; show");
+        Assert.Contains("Main Camera size=3 fov=60", output.Split("== time")[1]);
+        var shows = output.Split("== time");
+        Assert.Equal(3, Regex.Matches(shows[1], "TaskPanel/Info text=\"吃掉").Count);
+        Assert.Contains("GameView(Clone)/LengthText text=\"1.00厘米\"", shows[2]);
+        Assert.Contains("GameView(Clone)/Progress fill=0.67", shows[2]);
+        Assert.Matches("TimeText text=\"0:0[01]\\.", shows[2]);
+        Assert.Contains("Fish/starFish(Clone)", shows[2]);
+        Assert.Contains("Main Camera size=5 fov=25.15", shows[2]);
+        Assert.Contains("Scripts audio=bg", shows[2]);
+    }
+
+    [Fact]
+    public void SteeringMovesTurnsSpeedsUpAndFallsBackIntoWater()
+    {
+        var output = GameRun.Run(GameRun.StartLevel + "; drag Knob 0 100; wait 1; show; hold Jump; wait 1; show; wait 3; show; release Jump; drop Knob; wait 2; show");
+        var shows = output.Split("== time");
+        float y1 = F(Regex.Match(shows[1], @"Player pos=\(0,([-\d.]+)\)").Groups[1].Value);
+        float y2 = F(Regex.Match(shows[2], @"Player pos=\(0,([-\d.]+)\)").Groups[1].Value);
+        Assert.InRange(y1, 2, 4);
+        Assert.True(y2 - y1 > 1.3f * y1, "Jump speeds the fish up");
+        Assert.Contains("GoldFish pos=(0,", shows[1]);
+        Assert.Contains("GoldFish/Tail anim=TailRun", shows[1]);
+        Assert.Contains("audio=splashout1", output);
+        float y4 = F(Regex.Match(shows[4], @"Player pos=\(0,([-\d.]+)\)").Groups[1].Value);
+        Assert.True(y4 <= 10.5f, "out of the water it falls back");
+        Assert.Contains("audio=splash11", output);
+        var joy = GameRun.Run(GameRun.StartLevel + "; drag JoyStick -100 0; wait 0.5; show");
+        Assert.True(PosX(Line(joy, "Player pos=")) < -0.5f);
+    }
+
+    [Fact]
+    public void EatingGrowsAdvancesTasksAndStages()
+    {
+        var output = GameRun.Run("click StartBtn; click Level2; wait 1.5; click JumpBtn; wait 0.5; click TaskView(Clone)/StartBtn; wait 1; "
+            + "drag JoyStick 100 0; wait 0.5; show; wait 1.5; show", WithMaxLevel(1));
+        var shows = output.Split("== time");
+        Assert.Contains("LengthText text=\"1.30厘米\"", shows[1]);
+        Assert.Matches("GameTask/Count\\d text=\"1/2\"", shows[1]);
+        Assert.Contains("Player/GoldFish/Mouth anim=EatFish", shows[1]);
+        Assert.Contains("LengthText text=\"1.60厘米\"", shows[2]);
+        Assert.Matches("GameTask/Got\\d", shows[2]);
+        Assert.Contains("Level2(Clone)/Stage1Border", shows[2]);
+        Assert.DoesNotContain("Level2(Clone)/Stage0Border", shows[2]);
+        Assert.Contains("Fish/kayak(Clone)", shows[2]);
+    }
+
+    [Fact]
+    public void FishSwimAndTurn()
+    {
+        var output = GameRun.Run(GameRun.StartLevel + "; show; wait 6; show");
+        var shows = output.Split("== time");
+        Assert.NotEqual(Line(shows[1], "Fish/carp(Clone)"), Line(shows[2], "Fish/carp(Clone)"));
+        Assert.Equal(Line(shows[1], "Fish/starFish(Clone)"), Line(shows[2], "Fish/starFish(Clone)"));
+        Assert.Contains("shrimp(Clone) pos=", shows[2]);
+    }
+
+    [Fact]
+    public void PauseStopsTheClockAndHomeReturnsToStart()
+    {
+        var output = GameRun.Run(GameRun.StartLevel + "; click PauseBtn; show; wait 1; show; click ContinueBtn; wait 1; show; click PauseBtn; click HomeBtn; wait 0.5; show");
+        var shows = output.Split("== time");
+        Assert.Contains("timeScale 0", shows[1]);
+        Assert.Equal(Line(shows[1], "TimeText"), Line(shows[2], "TimeText"));
+        Assert.Contains("PauseView/PanelRoot/ContinueBtn", shows[2]);
+        Assert.NotEqual(Line(shows[2], "TimeText"), Line(shows[3], "TimeText"));
+        Assert.Contains("timeScale 1", shows[3]);
+        Assert.Contains("StartView(Clone)/StartBtn", shows[4]);
+        Assert.DoesNotContain("GameView(Clone)", shows[4]);
+        Assert.DoesNotContain("Level1(Clone)", shows[4]);
+    }
+
+    [Fact]
+    public void FinishShowsResultsUnlocksNextAndAdPaysThreeTimes()
+    {
+        var dir = GameRun.NewDataDir();
+        var output = GameRun.Run(GameRun.EatAndFinish + "; show; click WatchAdBtn; wait 2.5; show", dir);
+        var shows = output.Split("== time");
+        Assert.Contains("EndView(Clone)/TimeText text=\"时间: 0:01.", shows[1]);
+        Assert.Contains("EndView(Clone)/EatNumText text=\"累计吞食量: 2\"", shows[1]);
+        Assert.Contains("EndView(Clone)/Star2", shows[1]);
+        Assert.Contains("EndView(Clone)/RewardText text=\"+150\"", shows[1]);
+        Assert.Contains("CoinShow/ValueText text=\"450\"", shows[2]);
+        var prefs = File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json"));
+        Assert.Contains("\"MaxLevel\":1", prefs);
+        Assert.Contains("\"LevelTime0\":1.", prefs);
+    }
+
+    [Fact]
+    public void EscapeQuits()
+    {
+        var output = GameRun.Run("wait 0.5; press Escape; show");
+        Assert.Contains("Android tj.APP.ExApi.Quit()", output);
+        Assert.Contains("Application.Quit", output);
+        Assert.DoesNotContain("== time", output);
+    }
+
+    [Fact]
+    public void LowFrameRateLowersResolutionAfterFiveSeconds()
+    {
+        Assert.DoesNotContain("SetResolution", GameRun.Run("wait 4.5", null, "10"));
+        Assert.Contains("Screen.SetResolution 360x640", GameRun.Run("wait 6", null, "10"));
+        Assert.Contains("Screen.SetResolution 504x896", GameRun.Run("wait 6", null, "20"));
+        Assert.DoesNotContain("SetResolution", GameRun.Run("wait 6"));
     }
 }

@@ -45,7 +45,7 @@ public static class Scene
         var cam = Obj("Main Camera", null);
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0, 0, -10);
-        cam.AddComponent<Camera>();
+        cam.AddComponent<Camera>().orthographicSize = 3;
         cam.AddComponent<CameraFollow>();
 
         foreach (var go in prefabs)

@@ -138,7 +138,7 @@ namespace UnityEngine
                         case CanvasGroup cg when cg.alpha < 1f: sb.Append(" alpha=" + F(cg.alpha)); break;
                         case AudioSource a when a.isPlaying: sb.Append(" audio=" + a.clip.name + (a.volume == 0 ? "(muted)" : "")); break;
                         case Animator an when an.state != "": sb.Append(" anim=" + an.state); break;
-                        case Camera cam: sb.Append(cam.orthographic ? " size=" + F(cam.orthographicSize) : " fov=" + F(cam.fieldOfView)); break;
+                        case Camera cam: sb.Append(" size=" + F(cam.orthographicSize) + (cam.orthographic ? "" : " fov=" + F(cam.fieldOfView))); break;
                         case SpriteRenderer _:
                         case Rigidbody2D _:
                             var p = go.transform.position; var s = go.transform.lossyScale;

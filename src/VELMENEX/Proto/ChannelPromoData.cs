@@ -1,8 +1,8 @@
 /*
  * One cross-promotion entry. The entries arrive with the configuration data: the online parameter
  * "channelpromo" holds a list of {id, promoPackageName, promoValue}, promoValue being the entry's
- * weight as text. Install reads them once the configuration has synced; GetList hands out a copy,
- * empty when the configuration carries none.
+ * weight as text. Install, once, waits for the configuration; until it has synced GetList has
+ * nothing to give, and after that it reads the entries, an empty list when there are none.
  */
 using System.Collections.Generic;
 
@@ -19,8 +19,8 @@ namespace VELMENEX.Proto
             public List<ChannelPromoData> channelpromo;
         }
 
-        static List<ChannelPromoData> list;
         static bool installed;
+        static bool synced;
 
         public static void Install()
         {
@@ -31,18 +31,17 @@ namespace VELMENEX.Proto
             installed = true;
             TJCfg.WaitForData(() =>
             {
-                list = Load();
+                synced = true;
             });
-        }
-
-        static List<ChannelPromoData> Load()
-        {
-            return TJCfg.GetOnlineParam<Config>().channelpromo ?? new List<ChannelPromoData>();
         }
 
         public static List<ChannelPromoData> GetList()
         {
-            return new List<ChannelPromoData>(list ?? Load());
+            if (!synced)
+            {
+                return new List<ChannelPromoData>();
+            }
+            return TJCfg.GetOnlineParam<Config>().channelpromo ?? new List<ChannelPromoData>();
         }
 
         public static void Event(string id)
