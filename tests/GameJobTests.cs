@@ -53,12 +53,13 @@ public class GameJobTests
         var dir = GameRun.NewDataDir();
         var output = GameRun.Run("click SettingBtn; click SoundBtn; click MusicBtn; click ExchangeBtn; type CodeInput 123; click ExchangeBtn; "
             + "type CodeInput ASBYX1234; click ExchangeBtn; click ExchangeBtn; type CodeInput DSBYX1234; click ExchangeBtn; "
+            + "type CodeInput BSBYX1234; click ExchangeBtn; type CodeInput CSBYX1234; click ExchangeBtn; type CodeInput ASBYX99999; click ExchangeBtn; "
             + "type CodeInput ZZZZZ1234; click ExchangeBtn; show; click SettingView(Clone)/CloseBtn; wait 0.5; show", dir);
         Assert.Contains("SettingView(Clone)/SoundOff", output);
         Assert.Contains("SettingView(Clone)/MusicOff", output);
         Assert.Contains("Scripts audio=loop(muted)", output);
-        var toasts = Regex.Matches(output, "Tip\\(Clone\\)/Text text=\"([^\"]*)\"").Select(m => m.Groups[1].Value).Take(6).ToArray();
-        Assert.Equal(new[] { "请输入兑换码", "输入兑换码错误", "200金币兑换成功", "您已兑换过此礼包", "500金币兑换成功", "输入兑换码错误" }, toasts);
+        var toasts = Regex.Matches(output, "Tip\\(Clone\\)/Text text=\"([^\"]*)\"").Select(m => m.Groups[1].Value).Take(8).ToArray();
+        Assert.Equal(new[] { "请输入兑换码", "输入兑换码错误", "200金币兑换成功", "您已兑换过此礼包", "500金币兑换成功", "300金币兑换成功", "4个提示兑换成功", "输入兑换码错误" }, toasts);
         Assert.DoesNotContain("SettingView(Clone)", output.Substring(output.LastIndexOf("== time")));
         var again = GameRun.Run("click SettingBtn; show", dir);
         Assert.Contains("SettingView(Clone)/MusicOff", again);

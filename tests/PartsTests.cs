@@ -66,6 +66,7 @@ public class PartsTests
     public void AdsWrapperShowsAdsRewardsAndLoopsTheBanner()
     {
         bool rewarded = false, incent = false;
+        TimerManager.Destroy("showDownBanner");
         var log = Engine.Log(() =>
         {
             Ads.ins.ShowReward(() => rewarded = true);

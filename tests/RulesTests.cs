@@ -1,0 +1,224 @@
+// The rules the jobs rest on, called directly on the game's classes in the scene its start builds.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class RulesTests
+{
+    public RulesTests()
+    {
+        Engine.Start();
+        Engine.FreshPrefs();
+    }
+
+    static void CloseStartView()
+    {
+        // The start screen's coin counter consumes the coin pair; closing it unsubscribes it.
+        UIManager.Instance.GetPanel(PanelType.StartView).OnExit();
+    }
+
+    [Fact]
+    public void CoinsClampAndRecordTheOldNewPairBeforeSaving()
+    {
+        CloseStartView();
+        var data = DataMgr.Instance;
+        int[] pair = null;
+        int storedDuringEvent = -1;
+        CoinEventHandler handler = () => { pair = data.CheckHasCoinAni(); storedDuringEvent = data.CoinNum; };
+        data.CoinNum = 100;
+        DataMgr.coinEvent += handler;
+        data.CoinNum -= 120;
+        DataMgr.coinEvent -= handler;
+        Assert.Equal(new[] { 100, 0 }, pair);
+        Assert.Equal(100, storedDuringEvent);
+        Assert.Equal(0, data.CoinNum);
+        data.PlayCoinAni();
+        Assert.Equal(new[] { 0, 0 }, data.CheckHasCoinAni());
+    }
+
+    [Fact]
+    public void LevelTimesAndSkinLocksAreKeptPerKey()
+    {
+        var data = DataMgr.Instance;
+        Assert.Equal(3599f, data.GetTimeOfLevel(3));
+        data.SetTimeOfLevel(3, 42.5f);
+        Assert.Equal(42.5f, data.GetTimeOfLevel(3));
+        Assert.Equal(3599f, data.GetTimeOfLevel(4));
+        Assert.Equal(new[] { 1, 2, 3, 4, 5 }, data.UnlockSkin());
+        Assert.True(data.IsSkinUnlock(0));
+        data.UnlockSkin(3);
+        Assert.Equal(new[] { 1, 2, 4, 5 }, data.UnlockSkin());
+        data.CurSkinIndex = 2;
+        Assert.Equal(0, data.SkinViewSkinIndex);
+        Assert.False(data.HasGuide());
+        data.SetGuide();
+        Assert.True(data.HasGuide());
+    }
+
+    [Fact]
+    public void TasksAreThreeDistinctOfTheLevelAndOnlyFinishedOnesPay()
+    {
+        var tasks = TaskManager.Instance;
+        DataMgr.Instance.CurrentLevel = 0;
+        var levelTasks = DataMgr.Instance.levelDataList[0].taska.Select(t => t.ID).ToList();
+        for (int i = 0; i < 10; i++)
+        {
+            tasks.CreateTask();
+            var ids = tasks.GetTask().Select(t => t.ID).ToList();
+            Assert.Equal(3, ids.Distinct().Count());
+            Assert.All(ids, id => Assert.Contains(id, levelTasks));
+        }
+        DataMgr.Instance.CurrentLevel = 1;
+        tasks.CreateTask();
+        var progress = new List<string>();
+        TaskEventHandler handler = (index, cur, total) => progress.Add(tasks.GetTask()[index].fishType + " " + cur + "/" + total);
+        TaskManager.taskEvent += handler;
+        tasks.GetFish(FishType.carp);
+        tasks.GetFish(FishType.starFish);
+        Assert.Equal(0, tasks.GetTaskCoinReward());
+        tasks.GetFish(FishType.starFish);
+        Assert.Equal(50, tasks.GetTaskCoinReward());
+        tasks.GetFish(FishType.smallorcas);
+        TaskManager.taskEvent -= handler;
+        Assert.Equal(150, tasks.GetTaskCoinReward());
+        Assert.Equal(new[] { "starFish 1/2", "starFish 2/2", "smallorcas 1/1" }, progress);
+    }
+
+    [Fact]
+    public void StagesAdvanceToTheHighestReachedAndTheGoalFinishes()
+    {
+        var gm = GameManager.Instance;
+        var stages = new List<int>();
+        var events = new List<E_GameState>();
+        GameStageHandler onStage = s => stages.Add(s);
+        GameEventHandler onEvent = e => events.Add(e);
+        GameManager.gameStage += onStage;
+        GameManager.gameEvent += onEvent;
+        try
+        {
+            DataMgr.Instance.CurrentLevel = 1;
+            gm.SetLevelGoal(new GoalData { levelIndex = 1, weight = 3, goalTimes = new float[] { 150, 180, 300 } });
+            gm.GameStart();
+            gm.CheckLevelGoal(2.3f);
+            gm.CheckLevelGoal(1.6f);
+            Assert.Equal(new[] { 0, 1, 2 }, stages);
+            Assert.Equal(2, gm.curStage);
+            Assert.True(gm.isStart);
+            Assert.True(GameObject.Find("LevelParent/Level2(Clone)/Stage2Border") != null);
+            gm.SetGameTime(160);
+            gm.SetGameTime(200);
+            Assert.Equal(160f, DataMgr.Instance.GetTimeOfLevel(1));
+            gm.CheckLevelGoal(3f);
+            Assert.False(gm.isStart);
+            Engine.Frames(0.5f);
+            Assert.True(Time.timeScale < 1);
+            Engine.Frames(1.5f);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.True(UIManager.Instance.GetPanel(PanelType.EndView).gameObject.activeSelf);
+            Assert.Equal(new[] { E_GameState.createLevel, E_GameState.start, E_GameState.finish, E_GameState.recycleLevel }, events);
+        }
+        finally
+        {
+            GameManager.gameStage -= onStage;
+            GameManager.gameEvent -= onEvent;
+            UIManager.Instance.GetPanel(PanelType.EndView).OnExit();
+        }
+    }
+
+    [Fact]
+    public void ResultsStarsRewardAndMaxLevel()
+    {
+        var gm = GameManager.Instance;
+        DataMgr.Instance.CurrentLevel = 1;
+        gm.SetLevelGoal(new GoalData { levelIndex = 1, weight = 3, goalTimes = new float[] { 150, 180, 300 } });
+        gm.SetGameTime(160);
+        TaskManager.Instance.CreateTask();
+        TaskManager.Instance.GetFish(FishType.smallorcas);
+        var end = (EndView)UIManager.Instance.GetPanel(PanelType.EndView);
+        end.OnEnter();
+        Assert.Equal(new[] { false, true, true }, end.stars.Select(s => s.activeSelf));
+        Assert.Equal("+200", end.rewardNumText.text);
+        Assert.Equal("时间: 2:40.00", end.curTimeText.text);
+        Assert.Equal(2, PlayerPrefs.GetInt("MaxLevel", 0));
+        end.OnExit();
+        DataMgr.Instance.CurrentLevel = 0;
+        end.OnEnter();
+        Assert.Equal(2, PlayerPrefs.GetInt("MaxLevel", 0));
+        int coins = DataMgr.Instance.CoinNum;
+        end.BackBtnClick();
+        Assert.Equal(coins + 200, DataMgr.Instance.CoinNum);
+        gm.GameRecycle();
+        Engine.Frames(0.1f);
+    }
+
+    [Fact]
+    public void TableLoadReadsHeaderSkipsTheSecondLineAndBadRows()
+    {
+        var asset = new FishDataTableAsset2();
+        string text = "ID\tFishType\tLength\tSpeed\n" + "说明\n" + "1\tshrimp\t0.7\t1\textra\n" + "\n" + "2\tcarp\n"
+            + "3\tcarp\tabc\t2\n" + "1\tdup\t9\t9\n" + "4\t\t1.5\t\n";
+        var log = Engine.Log(() => asset.Load(new StringReader(text)));
+        Assert.Equal(new[] { 1, 3, 4 }, asset.values.Select(v => v.ID));
+        Assert.Equal("shrimp", asset.values[0].FishType);
+        Assert.Equal(1f, asset.values[0].Speed);
+        Assert.Equal(0f, asset.values[1].Length);
+        Assert.Equal(2f, asset.values[1].Speed);
+        Assert.Null(asset.values[2].FishType);
+        Assert.Equal(1.5f, asset.values[2].Length);
+        Assert.Contains("Not match Line:4", log);
+        Assert.Contains("Can't Parse Line:5 Field:Single Length Value:abc", log);
+    }
+
+    [Fact]
+    public void CallbackTablesKeepArityMapDevKitNamesAndIsolateFailures()
+    {
+        var cbi = new CallbackInfo();
+        var calls = new List<string>();
+        cbi.Add(VELMENEX.EventType.Reward, () => calls.Add("0a"));
+        cbi.Add(VELMENEX.EventType.Reward, () => throw new InvalidOperationException("boom"));
+        cbi.Add(VELMENEX.EventType.Reward, () => calls.Add("0b"));
+        cbi.Add<string>(VELMENEX.EventType.Reward, s => calls.Add("1:" + s));
+        cbi.Add<int, int>(VELMENEX.EventType.Reward, (a, b) => calls.Add("2:" + (a + b)));
+        var log = Engine.Log(() =>
+        {
+            cbi.Run(VELMENEX.DevKit.EventType.发放奖励);
+            cbi.Run(VELMENEX.EventType.Reward, "x");
+            cbi.Run(VELMENEX.EventType.Reward, 1, 2);
+        });
+        Assert.Equal(new[] { "0a", "0b", "1:x", "2:3" }, calls);
+        Assert.Contains("boom", log);
+
+        calls.Clear();
+        cbi.Add<int>(VELMENEX.EventType.Reward, i => calls.Add("int"));
+        cbi.Run(VELMENEX.EventType.Reward, "y");
+        Assert.Empty(calls);
+        var clone = cbi.Clone();
+        clone.Add(VELMENEX.EventType.Close, () => calls.Add("clone"));
+        cbi.Run(VELMENEX.EventType.Close);
+        Assert.Empty(calls);
+        cbi.Set(string.Empty, () => calls.Add("empty"));
+        cbi.Run(null);
+        Assert.Equal(new[] { "empty" }, calls);
+
+        foreach (VELMENEX.DevKit.EventType name in Enum.GetValues(typeof(VELMENEX.DevKit.EventType)))
+        {
+            var info = new CallbackInfo();
+            bool hit = false;
+            info.Add(name, () => hit = true);
+            ((VELMENEX.CallbackInfo)info).Run((VELMENEX.EventType)(int)name);
+            Assert.True(hit, name.ToString());
+        }
+    }
+
+    [Fact]
+    public void TimesFormatAsMinutesSecondsAndHundredths()
+    {
+        Assert.Equal("0:00.00", Util.formatTimeFull(0));
+        Assert.Equal("2:05.50", Util.formatTimeFull(125.5f));
+        Assert.Equal("59:59.00", Util.formatTimeFull(3599));
+    }
+}
