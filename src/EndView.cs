@@ -80,7 +80,7 @@ public class EndView : BasePanel
     public override void OnExit()
     {
         base.OnExit();
-        TGAnalyzeEventHelp.AnalyzeLevelFinish("level" + DataMgr.Instance.CurrentLevel + 1);
+        TGAnalyzeEventHelp.AnalyzeLevelFinish("level" + (DataMgr.Instance.CurrentLevel + 1));
         TJADHelp.RemoveBanner();
         UIManager.Instance.GetPanel(PanelType.StartView).OnEnter();
         UIManager.Instance.GetPanel(PanelType.GameView).OnExit();

@@ -31,7 +31,7 @@ public class PauseView : MonoBehaviour
     }
     public void HomeBtnClick()
     {
-        TGAnalyzeEventHelp.AnalyzeLevelFinish("level" + DataMgr.Instance.CurrentLevel + 1);
+        TGAnalyzeEventHelp.AnalyzeLevelFinish("level" + (DataMgr.Instance.CurrentLevel + 1));
         DataMgr.Instance.CurSkinIndex = 0;
         if (TimerManager.IsHaveTimer("showDownBanner"))
         {

@@ -72,6 +72,6 @@ public class TaskView : BasePanel
         ((GameView)UIManager.Instance.GetPanel(PanelType.GameView)).SetTargetLength(goalData.weight);
         GameManager.Instance.GameStart();
         OnExit();
-        TGAnalyzeEventHelp.AnalyzeLevelStart("level" + DataMgr.Instance.CurrentLevel + 1);
+        TGAnalyzeEventHelp.AnalyzeLevelStart("level" + (DataMgr.Instance.CurrentLevel + 1));
     }
 }

@@ -109,15 +109,16 @@ public class GameJobTests
     public void TasksShowAndLevelStartsWithFishAndClock()
     {
         var output = GameRun.Run(GameRun.ToTaskView + "; show; click TaskView(Clone)/StartBtn; wait 1; show");
-        Assert.Contains("Main Camera size=3 fov=60", output.Split("== time")[1]);
+        Assert.Contains("Main Camera pos=(0,0) size=3 fov=60", output.Split("== time")[1]);
         var shows = output.Split("== time");
         Assert.Equal(3, Regex.Matches(shows[1], "TaskPanel/Info text=\"吃掉").Count);
         Assert.Contains("GameView(Clone)/LengthText text=\"1.00厘米\"", shows[2]);
         Assert.Contains("GameView(Clone)/Progress fill=0.67", shows[2]);
         Assert.Matches("TimeText text=\"0:0[01]\\.", shows[2]);
         Assert.Contains("Fish/starFish(Clone)", shows[2]);
-        Assert.Contains("Main Camera size=5 fov=25.15", shows[2]);
+        Assert.Contains("size=5 fov=25.15", Line(shows[2], "Main Camera"));
         Assert.Contains("Scripts audio=bg", shows[2]);
+        Assert.Contains("\"id\":\"level1\"", output);
     }
 
     [Fact]
@@ -129,7 +130,7 @@ public class GameJobTests
         float y2 = F(Regex.Match(shows[2], @"Player pos=\(0,([-\d.]+)\)").Groups[1].Value);
         Assert.InRange(y1, 2, 4);
         Assert.True(y2 - y1 > 1.3f * y1, "Jump speeds the fish up");
-        Assert.Contains("GoldFish pos=(0,", shows[1]);
+        Assert.Contains("Player/GoldFish rot=90 pos=(0,", shows[1]);
         Assert.Contains("GoldFish/Tail anim=TailRun", shows[1]);
         Assert.Contains("audio=splashout1", output);
         float y4 = F(Regex.Match(shows[4], @"Player pos=\(0,([-\d.]+)\)").Groups[1].Value);
@@ -143,16 +144,19 @@ public class GameJobTests
     public void EatingGrowsAdvancesTasksAndStages()
     {
         var output = GameRun.Run("click StartBtn; click Level2; wait 1.5; click JumpBtn; wait 0.5; click TaskView(Clone)/StartBtn; wait 1; "
-            + "drag JoyStick 100 0; wait 0.5; show; wait 1.5; show", WithMaxLevel(1));
+            + "drag JoyStick 100 0; wait 0.15; show; wait 0.35; show; wait 1.5; show", WithMaxLevel(1));
         var shows = output.Split("== time");
-        Assert.Contains("LengthText text=\"1.30厘米\"", shows[1]);
-        Assert.Matches("GameTask/Count\\d text=\"1/2\"", shows[1]);
-        Assert.Contains("Player/GoldFish/Mouth anim=EatFish", shows[1]);
-        Assert.Contains("LengthText text=\"1.60厘米\"", shows[2]);
-        Assert.Matches("GameTask/Got\\d", shows[2]);
-        Assert.Contains("Level2(Clone)/Stage1Border", shows[2]);
-        Assert.DoesNotContain("Level2(Clone)/Stage0Border", shows[2]);
-        Assert.Contains("Fish/kayak(Clone)", shows[2]);
+        Assert.Contains("GameView(Clone)/TargetArrow rot=270", shows[1]);
+        Assert.Contains("GameView(Clone)/TargetFrame", shows[1]);
+        Assert.True(PosX(Line(shows[1], "Main Camera pos=")) > 0.2f, "the camera follows");
+        Assert.Contains("LengthText text=\"1.30厘米\"", shows[2]);
+        Assert.Matches("GameTask/Count\\d text=\"1/2\"", shows[2]);
+        Assert.Contains("Player/GoldFish/Mouth anim=EatFish", shows[2]);
+        Assert.Contains("LengthText text=\"1.60厘米\"", shows[3]);
+        Assert.Matches("GameTask/Got\\d", shows[3]);
+        Assert.Contains("Level2(Clone)/Stage1Border", shows[3]);
+        Assert.DoesNotContain("Level2(Clone)/Stage0Border", shows[3]);
+        Assert.Contains("Fish/kayak(Clone)", shows[3]);
     }
 
     [Fact]

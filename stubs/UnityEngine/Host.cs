@@ -127,6 +127,7 @@ namespace UnityEngine
             foreach (var go in Player.Roots().SelectMany(r => Player.Subtree(r.transform)).Select(t => t.gameObject).Where(g => g.activeInHierarchy).ToList())
             {
                 sb.Append(PathOf(go.transform));
+                if (go.transform.localEulerAngles.z != 0) sb.Append(" rot=" + F(go.transform.localEulerAngles.z));
                 foreach (var c in go.components)
                 {
                     switch (c)
@@ -138,7 +139,7 @@ namespace UnityEngine
                         case CanvasGroup cg when cg.alpha < 1f: sb.Append(" alpha=" + F(cg.alpha)); break;
                         case AudioSource a when a.isPlaying: sb.Append(" audio=" + a.clip.name + (a.volume == 0 ? "(muted)" : "")); break;
                         case Animator an when an.state != "": sb.Append(" anim=" + an.state); break;
-                        case Camera cam: sb.Append(" size=" + F(cam.orthographicSize) + (cam.orthographic ? "" : " fov=" + F(cam.fieldOfView))); break;
+                        case Camera cam: sb.Append(" pos=(" + F(cam.transform.position.x) + "," + F(cam.transform.position.y) + ") size=" + F(cam.orthographicSize) + (cam.orthographic ? "" : " fov=" + F(cam.fieldOfView))); break;
                         case SpriteRenderer _:
                         case Rigidbody2D _:
                             var p = go.transform.position; var s = go.transform.lossyScale;
