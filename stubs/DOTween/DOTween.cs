@@ -11,7 +11,7 @@ namespace DG.Tweening
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
 
-    public enum Ease { Unset, Linear, InQuad, OutQuad, InBack, OutBack, OutExpo }
+    public enum Ease { Unset, Linear, OutQuad, InBack, OutBack, OutExpo }
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
 
     public abstract class Tween
@@ -37,7 +37,6 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return t;
-                case Ease.InQuad: return t * t;
                 case Ease.InBack: return t * t * ((s + 1) * t - s);
                 case Ease.OutBack: t -= 1; return t * t * ((s + 1) * t + s) + 1;
                 case Ease.OutExpo: return t >= 1 ? 1 : 1 - (float)Math.Pow(2, -10 * t);
@@ -118,8 +117,6 @@ namespace DG.Tweening
             int from = 0;
             return new Tweener(null, duration, () => from = getter(), t => setter((int)Math.Round(from + (endValue - from) * t)));
         }
-
-        public static int Kill(object targetOrId, bool complete = false) { return TweenRunner.Kill(targetOrId, complete); }
     }
 
     public static class TweenSettingsExtensions
@@ -151,7 +148,6 @@ namespace DG.Tweening
         {
             return Vector(target, duration, () => target.localScale, v => target.localScale = v, endValue);
         }
-        public static Tweener DOScale(this Transform target, float endValue, float duration) { return target.DOScale(Vector3.one * endValue, duration); }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {

@@ -17,7 +17,6 @@ namespace UnityEngine
 
         void Log(string method, object[] args) { Debug.Log("Android " + className + "." + method + "(" + string.Join(", ", args) + ")"); }
         public void Call(string methodName, params object[] args) { Log(methodName, args); }
-        public T Call<T>(string methodName, params object[] args) { Log(methodName, args); return default(T); }
         public void CallStatic(string methodName, params object[] args)
         {
             Log(methodName, args);

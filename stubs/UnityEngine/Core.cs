@@ -41,7 +41,6 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static string identifier { get { return "com.fishgame.grow"; } }
-        public static bool isPlaying { get { return true; } }
         public static string persistentDataPath
         {
             get
@@ -99,8 +98,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Drop(key); S.ints[key] = value; }
         public static void SetFloat(string key, float value) { Drop(key); S.floats[key] = value; }
         public static void SetString(string key, string value) { Drop(key); S.strings[key] = value; }
-        public static bool HasKey(string key) { return S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key); }
-        public static void DeleteAll() { store = new Store(); }
         public static void Save() { if (store != null) File.WriteAllText(loadedFrom, JsonConvert.SerializeObject(store)); }
     }
 
@@ -159,7 +156,6 @@ namespace UnityEngine
     public static class JsonUtility
     {
         public static string ToJson(object obj) { return JsonConvert.SerializeObject(obj, FieldsResolver.Settings); }
-        public static T FromJson<T>(string json) { return JsonConvert.DeserializeObject<T>(json, FieldsResolver.Settings); }
     }
 
     public static class Resources

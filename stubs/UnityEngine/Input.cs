@@ -36,10 +36,8 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return held.Contains(key.ToString()); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString()); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key.ToString()); }
-        public static bool GetButton(string buttonName) { return held.Contains(buttonName); }
         public static bool GetButtonDown(string buttonName) { return down.Contains(buttonName); }
         public static bool GetButtonUp(string buttonName) { return up.Contains(buttonName); }
         public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out var v) ? v : 0f; }
-        public static bool GetMouseButtonDown(int button) { return down.Contains("Mouse" + button); }
     }
 }

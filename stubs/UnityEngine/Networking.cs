@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         internal Func<bool> done = () => true;
         public bool isDone { get { return done(); } }
-        public float progress { get { return isDone ? 1f : 0f; } }
     }
 
     internal class HttpResult
@@ -81,7 +80,6 @@ namespace UnityEngine.Networking
     {
         HttpResult result;
         public string url { get; set; }
-        public string method { get; set; } = "GET";
         public DownloadHandler downloadHandler { get; set; } = new DownloadHandler();
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest { url = uri }; }
         public UnityWebRequestAsyncOperation SendWebRequest()
@@ -94,9 +92,6 @@ namespace UnityEngine.Networking
         }
         public bool isDone { get { return result != null && result.Done; } }
         public string error { get { return isDone ? result.error : null; } }
-        public long responseCode { get { return isDone ? result.status : 0; } }
-        public bool isNetworkError { get { return isDone && result.error != null && result.status == 0; } }
-        public bool isHttpError { get { return isDone && result.status >= 400; } }
         public void Dispose() { }
     }
 }

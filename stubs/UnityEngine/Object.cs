@@ -36,7 +36,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Instantiate(original, parent); }
         public static void Destroy(Object obj, float t = 0f) { Player.Destroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { Player.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target) { }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static Object FindObjectOfType(Type type)
@@ -140,8 +139,6 @@ namespace UnityEngine
                     Player.Send(mb, methodName, value == null ? new object[0] : new[] { value });
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         /// <summary>Finds an active object by name or by a path such as "Canvas/Panel".</summary>
         public static GameObject Find(string name)
         {
@@ -174,7 +171,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
         public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
-        public bool CompareTag(string t) { return owner.tag == t; }
     }
 
     public class Behaviour : Component
@@ -208,13 +204,11 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopCoroutine(string methodName) { Player.StopCoroutines(this, methodName); }
         public void StopAllCoroutines() { Player.StopCoroutines(this, null); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
-    }
+
+
+    public class ScriptableObject : Object { }
 
     public class YieldInstruction { }
 
@@ -250,8 +244,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 
     public enum RuntimeInitializeLoadType { AfterSceneLoad, BeforeSceneLoad }
 

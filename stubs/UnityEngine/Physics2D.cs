@@ -45,10 +45,7 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public static class LayerMask
@@ -117,7 +114,7 @@ namespace UnityEngine
         static void Deliver(Collider2D self, Collider2D other, bool trigger, string phase)
         {
             if (self.destroyed || self.gameObject.destroyed) return;
-            object arg = trigger ? (object)other : new Collision2D { collider = other, otherCollider = self };
+            object arg = trigger ? (object)other : new Collision2D { collider = other };
             foreach (var mb in self.gameObject.components.OfType<MonoBehaviour>().ToArray())
                 if (!mb.destroyed && mb.enabled && mb.awoken)
                     Player.Send(mb, (trigger ? "OnTrigger" : "OnCollision") + phase, arg);

@@ -41,12 +41,6 @@ namespace UnityEngine
             return new Vector3(d.x / (2 * w) + 0.5f, d.y / (2 * h) + 0.5f, d.z);
         }
 
-        public Vector3 WorldToScreenPoint(Vector3 world)
-        {
-            var v = WorldToViewportPoint(world);
-            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
-        }
-
         internal static void UpdateVisibility()
         {
             var cam = main;
@@ -78,7 +72,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
     }
 
     public enum FilterMode { Point, Bilinear, Trilinear }
@@ -120,7 +113,6 @@ namespace UnityEngine
             int i = (y * width + x) * 4;
             return new Color(pixels[i] / 255f, pixels[i + 1] / 255f, pixels[i + 2] / 255f, pixels[i + 3] / 255f);
         }
-        public void Apply() { }
     }
 
     public class Sprite : Object

@@ -48,7 +48,6 @@ namespace UnityEngine
             parentT.children.Remove(this);
             parentT.children.Add(this);
         }
-        public int GetSiblingIndex() { return parentT == null ? 0 : parentT.children.IndexOf(this); }
 
         public Transform Find(string n)
         {
@@ -106,16 +105,13 @@ namespace UnityEngine
             set { localPosition = parentT == null ? value : parentT.InverseTransformPoint(value); }
         }
         public Vector3 right { get { return TransformDirection(Vector3.right); } }
-        public Vector3 up { get { return TransformDirection(Vector3.up); } }
 
         public void Translate(Vector3 translation, Space relativeTo = Space.Self)
         {
             position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
         }
-        public void Translate(float x, float y, float z, Space relativeTo = Space.Self) { Translate(new Vector3(x, y, z), relativeTo); }
         public void Rotate(Vector3 euler, Space relativeTo = Space.Self) { localEulerAngles = localEuler + euler; }
         public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) { Rotate(new Vector3(x, y, z), relativeTo); }
-        public void LookAt(Transform target) { }
     }
 
     public class RectTransform : Transform

@@ -49,8 +49,6 @@ namespace UnityEngine.Events
                 catch (TargetInvocationException e) { Debug.LogException(e.InnerException); Console.Error.WriteLine(e.InnerException); }
             }
         }
-
-        public int GetPersistentEventCount() { return persistent.Count; }
     }
 
     [Serializable]
@@ -122,7 +120,6 @@ namespace UnityEngine.EventSystems
         protected virtual void Start() { }
         protected virtual void OnDisable() { }
         protected virtual void OnDestroy() { }
-        public virtual bool IsActive() { return isActiveAndEnabled; }
     }
 }
 
@@ -137,7 +134,6 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
@@ -158,7 +154,6 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         public bool interactable = true;
-        public bool IsInteractable() { return interactable; }
     }
 
     public class Button : Selectable
@@ -201,7 +196,5 @@ namespace UnityEngine
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
-        public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 }
