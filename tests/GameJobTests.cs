@@ -78,9 +78,10 @@ public class GameJobTests
     [Fact]
     public void SkinShopBuysOpensOfferUnlocksByAdsAndSwipes()
     {
+        var dir = GameRun.NewDataDir();
         var output = GameRun.Run("click GlodAddBtn; click ADButton; click GoldView(Clone)/CloseBtn; click SkinShopBtn; click RightBtn; click BuyBtn; show; "
             + "click RightBtn; click BuyBtn; wait 0.3; show; click GoldView(Clone)/CloseBtn; click ADBtn; click ADBtn; click ADBtn; show; "
-            + "drag PageView -500 0; drop PageView; show");
+            + "drag PageView -500 0; drop PageView; show", dir);
         var shows = output.Split("== time");
         Assert.Contains("SkinView(Clone)/GoldText text=\"150\"", shows[1]);
         Assert.DoesNotContain("Page1/Lock", shows[1]);
@@ -90,6 +91,11 @@ public class GameJobTests
         Assert.DoesNotContain("Page2/Lock", shows[3]);
         Assert.Contains("SkinParent/SkinModel3(Clone)", shows[4]);
         Assert.Contains("AdNumText text=\"(0/4)\"", shows[4]);
+        var again = GameRun.Run("click SkinShopBtn; show", dir);
+        Assert.DoesNotContain("Page1/Lock", again);
+        Assert.DoesNotContain("Page2/Lock", again);
+        Assert.Contains("Page3/Lock", again);
+        Assert.Contains("SkinParent/SkinModel2(Clone)", again);
     }
 
     [Fact]
