@@ -199,8 +199,10 @@ public class GameJobTests
         Assert.Contains("EndView(Clone)/TimeText text=\"时间: 0:01.", shows[1]);
         Assert.Contains("EndView(Clone)/EatNumText text=\"累计吞食量: 2\"", shows[1]);
         Assert.Contains("EndView(Clone)/Star2", shows[1]);
-        Assert.Contains("EndView(Clone)/RewardText text=\"+150\"", shows[1]);
-        Assert.Contains("CoinShow/ValueText text=\"450\"", shows[2]);
+        // Tasks are three of the level's four at random; the starfish one pays 50 when it was chosen.
+        int reward = 100 + (shows[1].Contains("GameTask/Got") ? 50 : 0);
+        Assert.Contains("EndView(Clone)/RewardText text=\"+" + reward + "\"", shows[1]);
+        Assert.Contains("CoinShow/ValueText text=\"" + 3 * reward + "\"", shows[2]);
         var prefs = File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json"));
         Assert.Contains("\"MaxLevel\":1", prefs);
         Assert.Contains("\"LevelTime0\":1.", prefs);

@@ -21,6 +21,7 @@ static class GameRun
             WorkingDirectory = dataDir, UseShellExecute = false,
         };
         psi.Environment["PERSISTENT_DATA_PATH"] = dataDir;
+        psi.Environment["RANDOM_SEED"] = "7";
         if (frameRate != null) psi.Environment["FRAME_RATE"] = frameRate;
         using (var p = Process.Start(psi))
         {
