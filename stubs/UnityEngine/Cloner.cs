@@ -65,21 +65,9 @@ namespace UnityEngine
             return t;
         }
 
-        static bool StandIn(Type t) { return t.Assembly == typeof(Cloner).Assembly; }
-
-        static IEnumerable<FieldInfo> Fields(Type type)
-        {
-            for (var t = type; t != null && t != typeof(Object); t = t.BaseType)
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.IsNotSerialized || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-                    if (StandIn(t) || f.IsPublic || f.IsDefined(typeof(SerializeField))) yield return f;
-                }
-        }
-
         static void CopyFields(object src, object dst, Dictionary<object, object> map)
         {
-            foreach (var f in Fields(src.GetType()))
+            foreach (var f in FieldsResolver.Fields(src.GetType(), true))
                 if (Serializable(f.FieldType)) f.SetValue(dst, CopyValue(f.GetValue(src), map));
         }
 

@@ -106,13 +106,17 @@ namespace UnityEngine
     {
         internal static readonly JsonSerializerSettings Settings = new JsonSerializerSettings { ContractResolver = new FieldsResolver() };
 
-        internal static IEnumerable<FieldInfo> Fields(Type type)
+        /// <summary>The serialized fields; with everyStandInField, all fields the stand-in's own types declare too.</summary>
+        internal static IEnumerable<FieldInfo> Fields(Type type, bool everyStandInField = false)
         {
             for (var t = type; t != null && t != typeof(object) && t != typeof(Object); t = t.BaseType)
+            {
+                bool standIn = everyStandInField && t.Assembly == typeof(FieldsResolver).Assembly;
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly
+                    if ((standIn || f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly
                         && !typeof(Delegate).IsAssignableFrom(f.FieldType))
                         yield return f;
+            }
         }
 
         protected override IList<JsonProperty> CreateProperties(Type type, MemberSerialization memberSerialization)

@@ -141,13 +141,12 @@ namespace UnityEngine
                         case AudioSource a when a.isPlaying: sb.Append(" audio=" + a.clip.name + (a.volume == 0 ? "(muted)" : "")); break;
                         case Animator an when an.state != "": sb.Append(" anim=" + an.state); break;
                         case Camera cam: sb.Append(" pos=(" + F(cam.transform.position.x) + "," + F(cam.transform.position.y) + ") size=" + F(cam.orthographicSize) + (cam.orthographic ? "" : " fov=" + F(cam.fieldOfView))); break;
-                        case SpriteRenderer _:
-                        case Rigidbody2D _:
-                            var p = go.transform.position; var s = go.transform.lossyScale;
-                            if (!(c is Rigidbody2D && go.GetComponent<SpriteRenderer>() != null))
-                                sb.Append(" pos=(" + F(p.x) + "," + F(p.y) + ") scale=(" + F(s.x) + "," + F(s.y) + ")");
-                            break;
                     }
+                }
+                if (go.GetComponent<SpriteRenderer>() != null || go.GetComponent<Rigidbody2D>() != null)
+                {
+                    var p = go.transform.position; var s = go.transform.lossyScale;
+                    sb.Append(" pos=(" + F(p.x) + "," + F(p.y) + ") scale=(" + F(s.x) + "," + F(s.y) + ")");
                 }
                 sb.AppendLine();
             }

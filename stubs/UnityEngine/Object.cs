@@ -53,7 +53,6 @@ namespace UnityEngine
         [NonSerialized] internal List<Component> components = new List<Component>();
         [NonSerialized] internal bool activeFlag = true;
         [NonSerialized] internal bool isAsset;
-        [NonSerialized] internal bool awakeSent;
         public string tag = "Untagged";
         public int layer;
         public Transform transform { get; internal set; }
