@@ -101,7 +101,8 @@ public class GameJobTests
     [Fact]
     public void SkinTrialOffersLockedSkinAndTriesIt()
     {
-        var output = GameRun.Run("click StartBtn; click Level1; wait 0.5; show; wait 1; show; click UseSkinBtn; wait 0.5; click TaskView(Clone)/StartBtn; wait 0.5; show");
+        var output = GameRun.Run("click StartBtn; click Level1; wait 0.5; show; wait 1; show; click UseSkinBtn; wait 0.5; click TaskView(Clone)/StartBtn; wait 0.5; show; "
+            + "click PauseBtn; click HomeBtn; click StartBtn; click Level1; wait 1.5; show; click JumpBtn; wait 0.5; show");
         var shows = output.Split("== time");
         Assert.Contains("SkinChange/PanelRoot/ADNum text=\"(0/5)\"", shows[1]);
         Assert.DoesNotContain("JumpBtn", shows[1]);
@@ -109,6 +110,9 @@ public class GameJobTests
         int skin = int.Parse(Regex.Match(output, "当前皮肤(\\d)").Groups[1].Value);
         Assert.InRange(skin, 1, 5);
         Assert.Contains("Player/" + (E_SkinType)skin + " ", shows[3]);
+        Assert.Contains("SkinChange/PanelRoot/UseSkinBtn [button]", shows[4]);
+        Assert.Contains("SkinChange/PanelRoot/JumpBtn [button]", shows[4]);
+        Assert.Contains("TaskView(Clone)/StartBtn [button]", shows[5]);
     }
 
     [Fact]

@@ -256,7 +256,7 @@ public static class Scene
 
         var skin = Ui("SkinChange", t).AddComponent<SkinChange>();
         skin.panelRoot = Ui("PanelRoot", skin.transform);
-        skin.skinChangePanel = skin.panelRoot;
+        skin.skinChangePanel = skin.gameObject;
         skin.skins = Many("Skin", skin.panelRoot.transform, 6);
         skin.ADNum = Label("ADNum", skin.panelRoot.transform);
         skin.JumpBtn = Btn("JumpBtn", skin.panelRoot.transform, skin.JumpBtnClick).gameObject;
