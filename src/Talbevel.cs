@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Talbevel
 {
-    public static Coroutine DelayToDo(MonoBehaviour host, float delay, Action action, bool useScaledTime = true)
+    public static Coroutine DelayToDo(MonoBehaviour host, float delay, Action action, bool useScaledTime)
     {
         return host.StartCoroutine(Delay(delay, action, useScaledTime));
     }

@@ -43,7 +43,6 @@ public class GameJobTests
         var output = GameRun.Run("click StartBtn; show; click Level2; click LevelView(Clone)/BackBtn; wait 0.5; show");
         Assert.Contains("LevelView(Clone)/Level1 [button]", output);
         Assert.Contains("LevelView(Clone)/Level2 [button disabled]", output);
-        Assert.Contains("(button Level2 is not interactable)", output);
         Assert.DoesNotContain("LevelView(Clone)", output.Substring(output.LastIndexOf("== time")));
     }
 

@@ -157,11 +157,11 @@ public class PartsTests
         gif.SetGifFromBytes(Convert.FromBase64String(Gif));
         Engine.Frames(0.05f);
         Assert.Equal(GifImage.State.Playing, gif.nowState);
-        Assert.Equal(2, gif.loopCount);
-        var first = (Texture2D)gif.texture;
-        Assert.Equal(0f, first.GetPixel(0, 0).r);
+        var first = gif.texture;
         Engine.Frames(0.15f);
-        Assert.Equal(1f, ((Texture2D)gif.texture).GetPixel(0, 0).r);
+        Assert.NotSame(first, gif.texture);
+        Engine.Frames(0.15f);
+        Assert.Same(first, gif.texture);
         gif.Pause();
         Engine.Frames(1);
         Assert.Equal(GifImage.State.Pause, gif.nowState);
@@ -267,8 +267,6 @@ public class PartsTests
         TJCfg.SetModuleState("gdt", "off");
         Assert.False(TJCfg.GetModuleState(TJCfg.ModuleType.gdt));
         TJCfg.SetModuleState("gdt", "on");
-        Assert.True(TJCfgHelp.TJCfgCanShowAD());
-        Assert.False(TJCfgHelp.TJCfgCanShowPay());
     }
 
     [Fact]

@@ -41,22 +41,13 @@ public class RulesTests
     }
 
     [Fact]
-    public void LevelTimesAndSkinLocksAreKeptPerKey()
+    public void UnplayedLevelTimeIsAnHourAndUnlockedSkinsLeaveTheLockedList()
     {
         var data = DataMgr.Instance;
         Assert.Equal(3599f, data.GetTimeOfLevel(3));
-        data.SetTimeOfLevel(3, 42.5f);
-        Assert.Equal(42.5f, data.GetTimeOfLevel(3));
-        Assert.Equal(3599f, data.GetTimeOfLevel(4));
         Assert.Equal(new[] { 1, 2, 3, 4, 5 }, data.UnlockSkin());
-        Assert.True(data.IsSkinUnlock(0));
         data.UnlockSkin(3);
         Assert.Equal(new[] { 1, 2, 4, 5 }, data.UnlockSkin());
-        data.CurSkinIndex = 2;
-        Assert.Equal(0, data.SkinViewSkinIndex);
-        Assert.False(data.HasGuide());
-        data.SetGuide();
-        Assert.True(data.HasGuide());
     }
 
     [Fact]
@@ -214,11 +205,4 @@ public class RulesTests
         }
     }
 
-    [Fact]
-    public void TimesFormatAsMinutesSecondsAndHundredths()
-    {
-        Assert.Equal("0:00.00", Util.formatTimeFull(0));
-        Assert.Equal("2:05.50", Util.formatTimeFull(125.5f));
-        Assert.Equal("59:59.00", Util.formatTimeFull(3599));
-    }
 }

@@ -11,8 +11,8 @@ namespace DG.Tweening
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
 
-    public enum Ease { Unset, Linear, OutQuad, InBack, OutBack, OutExpo }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum Ease { Linear, OutQuad, InBack, OutBack, OutExpo }
+    public enum RotateMode { Fast }
 
     public abstract class Tween
     {

@@ -35,7 +35,7 @@ namespace UnityEngine
         public static void LogException(Exception e) { Out.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message); }
     }
 
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor, WebGLPlayer }
+    public enum RuntimePlatform { WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
 
     public static class Application
     {
@@ -191,10 +191,10 @@ namespace UnityEngine
     }
 }
 
+// A script's using directive names this namespace, so it holds a type; nothing calls it.
 namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName) { Debug.Log("SceneManager.LoadScene " + sceneName); }
     }
 }

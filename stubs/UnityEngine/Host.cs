@@ -102,10 +102,10 @@ namespace UnityEngine
             dragged = go;
             var start = ScreenPos(go);
             dragPosition = start + delta;
-            var data = new PointerEventData { position = start, pressPosition = start };
+            var data = new PointerEventData { position = start };
             foreach (var h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
             foreach (var h in go.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(data);
-            data = new PointerEventData { position = dragPosition, pressPosition = start, delta = delta };
+            data = new PointerEventData { position = dragPosition };
             foreach (var h in go.GetComponents<IDragHandler>()) h.OnDrag(data);
         }
 

@@ -39,12 +39,11 @@ namespace UnityEngine
         public bool Done { get { task.Wait(TimeSpan.FromSeconds(15)); return task.IsCompleted; } }
     }
 
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         readonly HttpResult result;
-        public string url { get; private set; }
         public WWW(string url) : this(url, null) { }
-        public WWW(string url, byte[] postData) { this.url = url; result = new HttpResult(url, postData); }
+        public WWW(string url, byte[] postData) { result = new HttpResult(url, postData); }
         public bool isDone { get { return result.Done; } }
         public override bool keepWaiting { get { return !isDone; } }
         public string error { get { return isDone ? result.error : null; } }
@@ -58,7 +57,6 @@ namespace UnityEngine
                 return t.LoadImage(bytes) ? t : null;
             }
         }
-        public void Dispose() { }
     }
 }
 
@@ -68,15 +66,13 @@ namespace UnityEngine.Networking
     {
         internal HttpResult result;
         public byte[] data { get { return result == null ? new byte[0] : result.data; } }
-        public string text { get { return System.Text.Encoding.UTF8.GetString(data); } }
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        public UnityWebRequest webRequest { get; internal set; }
     }
 
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         HttpResult result;
         public string url { get; set; }
@@ -86,12 +82,10 @@ namespace UnityEngine.Networking
         {
             result = new HttpResult(url, null);
             downloadHandler.result = result;
-            var op = new UnityWebRequestAsyncOperation { webRequest = this };
+            var op = new UnityWebRequestAsyncOperation();
             op.done = () => result.Done;
             return op;
         }
-        public bool isDone { get { return result != null && result.Done; } }
-        public string error { get { return isDone ? result.error : null; } }
-        public void Dispose() { }
+        public string error { get { return result != null && result.Done ? result.error : null; } }
     }
 }

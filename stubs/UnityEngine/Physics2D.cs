@@ -11,8 +11,6 @@ namespace UnityEngine
         public Vector2 velocity;
         public float gravityScale = 1f;
         public float angularVelocity;
-        public float mass = 1f;
-        public bool isKinematic;
     }
 
     public class ConstantForce2D : Behaviour
@@ -66,10 +64,10 @@ namespace UnityEngine
             foreach (var go in scene)
             {
                 var rb = go.GetComponent<Rigidbody2D>();
-                if (rb == null || rb.isKinematic) continue;
+                if (rb == null) continue;
                 var cf = go.GetComponent<ConstantForce2D>();
                 rb.velocity += gravity * rb.gravityScale * dt;
-                if (cf != null && cf.enabled) rb.velocity += cf.force / Math.Max(rb.mass, 1e-4f) * dt;
+                if (cf != null && cf.enabled) rb.velocity += cf.force * dt;
                 go.transform.position += (Vector3)(rb.velocity * dt);
             }
             var colliders = scene.SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.enabled && !c.destroyed).ToList();

@@ -15,7 +15,7 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
         Vector3 localEuler;
 
-        public Transform parent { get { return parentT; } set { SetParent(value, true); } }
+        public Transform parent { get { return parentT; } }
         public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
@@ -72,8 +72,7 @@ namespace UnityEngine
             get { return new Vector3(localEuler.x, localEuler.y, Norm(WorldZ())); }
             set { localEulerAngles = new Vector3(value.x, value.y, value.z - (parentT == null ? 0 : parentT.WorldZ())); }
         }
-        public Quaternion localRotation { get { return Quaternion.Euler(localEuler); } set { localEulerAngles = value.eulerAngles; } }
-        public Quaternion rotation { get { return Quaternion.Euler(eulerAngles); } set { eulerAngles = value.eulerAngles; } }
+        public Quaternion rotation { set { eulerAngles = value.eulerAngles; } }
 
         public Vector3 lossyScale
         {

@@ -57,7 +57,6 @@ namespace UnityEngine.Events
         [NonSerialized] UnityAction calls;
         public void AddListener(UnityAction call) { calls += call; }
         public void RemoveListener(UnityAction call) { calls -= call; }
-        public void RemoveAllListeners() { calls = null; }
         public void Invoke()
         {
             InvokePersistent(new object[0]);
@@ -70,8 +69,6 @@ namespace UnityEngine.Events
     {
         [NonSerialized] UnityAction<T0> calls;
         public void AddListener(UnityAction<T0> call) { calls += call; }
-        public void RemoveListener(UnityAction<T0> call) { calls -= call; }
-        public void RemoveAllListeners() { calls = null; }
         public void Invoke(T0 arg0)
         {
             InvokePersistent(new object[] { arg0 });
@@ -109,16 +106,12 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public Vector2 position;
-        public Vector2 pressPosition;
-        public Vector2 delta;
     }
 
     public class UIBehaviour : MonoBehaviour
     {
         protected virtual void Awake() { }
-        protected virtual void OnEnable() { }
         protected virtual void Start() { }
-        protected virtual void OnDisable() { }
         protected virtual void OnDestroy() { }
     }
 }
@@ -170,7 +163,6 @@ namespace UnityEngine.UI
     public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
         public RectTransform content;
-        public bool horizontal = true;
         public bool vertical = true;
         [NonSerialized] Vector2 pointerStart, contentStart;
 
@@ -182,7 +174,6 @@ namespace UnityEngine.UI
         public virtual void OnDrag(PointerEventData eventData)
         {
             var d = eventData.position - pointerStart;
-            if (!horizontal) d.x = 0;
             if (!vertical) d.y = 0;
             SetContentAnchoredPosition(contentStart + d);
         }
