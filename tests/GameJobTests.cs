@@ -145,8 +145,8 @@ public class GameJobTests
         float y4 = F(Regex.Match(shows[4], @"Player pos=\(0,([-\d.]+)\)").Groups[1].Value);
         Assert.True(y4 <= 10.5f, "out of the water it falls back");
         Assert.Contains("audio=splash11", output);
-        var joy = GameRun.Run(GameRun.StartLevel + "; drag JoyStick -100 0; wait 0.5; show");
-        Assert.True(PosX(Line(joy, "Player pos=")) < -0.5f);
+        var joy = GameRun.Run(GameRun.StartLevel + "; drag JoyStick -100 0; wait 25; show");
+        Assert.InRange(PosX(Line(joy, "Player pos=")), -24f, -20f);
     }
 
     [Fact]
@@ -171,8 +171,12 @@ public class GameJobTests
     [Fact]
     public void FishSwimAndTurn()
     {
-        var output = GameRun.Run(GameRun.StartLevel + "; show; wait 6; show");
+        var output = GameRun.Run(GameRun.StartLevel + "; show; wait 14; show", null, null, true);
         var shows = output.Split("== time");
+        Assert.Contains("duck(Clone) pos=", shows[1]);
+        Assert.Contains("scale=(0.08,0.08)", Line(shows[1], "duck(Clone)"));
+        Assert.Contains("scale=(-0.08,0.08)", Line(shows[2], "duck(Clone)"));
+        Assert.True(PosX(Line(shows[2], "duck(Clone)")) < 24f, "the duck turned back at the right border");
         Assert.NotEqual(Line(shows[1], "Fish/carp(Clone)"), Line(shows[2], "Fish/carp(Clone)"));
         Assert.Equal(Line(shows[1], "Fish/starFish(Clone)"), Line(shows[2], "Fish/starFish(Clone)"));
         Assert.Contains("shrimp(Clone) pos=", shows[2]);

@@ -12,7 +12,7 @@ static class GameRun
         return dir;
     }
 
-    public static string Run(string commands, string dataDir = null, string frameRate = null)
+    public static string Run(string commands, string dataDir = null, string frameRate = null, bool paced = false)
     {
         dataDir = dataDir ?? NewDataDir();
         var psi = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "FishGame.dll") + "\"")
@@ -23,6 +23,7 @@ static class GameRun
         psi.Environment["PERSISTENT_DATA_PATH"] = dataDir;
         psi.Environment["RANDOM_SEED"] = "7";
         if (frameRate != null) psi.Environment["FRAME_RATE"] = frameRate;
+        if (!paced) psi.Environment["UNPACED"] = "1";
         using (var p = Process.Start(psi))
         {
             var err = p.StandardError.ReadToEndAsync();

@@ -21,6 +21,7 @@ namespace UnityEngine
             var rate = Environment.GetEnvironmentVariable("FRAME_RATE");
             if (float.TryParse(rate, NumberStyles.Float, CultureInfo.InvariantCulture, out var fps) && fps > 0) Time.frameStep = 1f / fps;
             if (int.TryParse(Environment.GetEnvironmentVariable("RANDOM_SEED"), out var seed)) Random.InitState(seed);
+            Player.paced = string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNPACED"));
             Player.Start();
             Player.Frame();
             string line;

@@ -1,5 +1,9 @@
 // Stand-in for the Unity engine (UnityEngine): plain 2D physics. Bodies move by velocity,
-// gravity and constant force; overlapping boxes raise trigger or collision messages. No response.
+// gravity and constant force; overlapping boxes raise trigger or collision messages. One plain
+// response: a body's non-trigger collider is kept out of non-trigger colliders that have no
+// Rigidbody2D (walls): pushed back along the axis of least overlap, its velocity into the wall
+// zeroed, and left touching, so that OnCollisionStay2D comes each step while it presses on.
+// Bodies don't push each other.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,6 +60,8 @@ namespace UnityEngine
     {
         public static Vector2 gravity = new Vector2(0, -9.81f);
         static readonly Dictionary<(Collider2D, Collider2D), bool> contacts = new Dictionary<(Collider2D, Collider2D), bool>();
+        /// <summary>How far a pushed-back body is left inside the wall, so that it stays touching.</summary>
+        const float Touch = 0.001f;
 
         internal static void Step()
         {
@@ -71,6 +77,13 @@ namespace UnityEngine
                 go.transform.position += (Vector3)(rb.velocity * dt);
             }
             var colliders = scene.SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.enabled && !c.destroyed).ToList();
+            var walls = colliders.Where(c => !c.isTrigger && c.attachedRigidbody == null).Select(Bounds).ToList();
+            foreach (var c in colliders)
+            {
+                var rb = c.attachedRigidbody;
+                if (c.isTrigger || rb == null) continue;
+                foreach (var wall in walls) PushOut(c, rb, wall);
+            }
             var bounds = colliders.Select(Bounds).ToList();
             var now = new Dictionary<(Collider2D, Collider2D), bool>();
             for (int i = 0; i < colliders.Count; i++)
@@ -96,6 +109,22 @@ namespace UnityEngine
             var s = t.lossyScale;
             var half = new Vector2(Math.Abs(c.HalfSize.x * s.x), Math.Abs(c.HalfSize.y * s.y));
             return (center - half, center + half);
+        }
+
+        static void PushOut(Collider2D c, Rigidbody2D rb, (Vector2 min, Vector2 max) wall)
+        {
+            var b = Bounds(c);
+            if (!Overlap(b, wall)) return;
+            // Overlap towards each side of the wall; the body leaves by the smallest.
+            float left = b.max.x - wall.min.x, right = wall.max.x - b.min.x, down = b.max.y - wall.min.y, up = wall.max.y - b.min.y;
+            var push = Math.Min(left, right) < Math.Min(down, up)
+                ? (left < right ? new Vector2(-left, 0) : new Vector2(right, 0))
+                : (down < up ? new Vector2(0, -down) : new Vector2(0, up));
+            float depth = push.magnitude;
+            var normal = push.normalized;
+            if (depth > Touch) rb.transform.position += (Vector3)(normal * (depth - Touch));
+            float into = Vector2.Dot(rb.velocity, normal);
+            if (into < 0) rb.velocity -= normal * into;
         }
 
         static bool Overlap((Vector2 min, Vector2 max) a, (Vector2 min, Vector2 max) b)

@@ -1,11 +1,13 @@
 // Stand-in for the Unity engine (UnityEngine): the player loop. It keeps the scene's objects,
 // delivers script messages by reflection in Unity's order, runs coroutines and ends destroyed
-// objects at the end of each frame.
+// objects at the end of each frame. When paced, each frame lasts its step of real time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -17,6 +19,10 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static float fixedAccumulator;
         internal static bool quitRequested;
+        /// <summary>Set by the host: frames keep real time, as in Unity's player.</summary>
+        internal static bool paced;
+        static readonly Stopwatch clock = Stopwatch.StartNew();
+        static double nextFrame;
 
         /// <summary>While true, new objects and components get no messages (the scene and prefabs are being built).</summary>
         public static bool Building { get; set; }
@@ -175,6 +181,12 @@ namespace UnityEngine
         /// <summary>Runs one frame: Start, FixedUpdate with physics, Update, coroutines, LateUpdate, visibility, destroys.</summary>
         public static void Frame()
         {
+            if (paced)
+            {
+                double now = clock.Elapsed.TotalSeconds;
+                if (now < nextFrame) Thread.Sleep(TimeSpan.FromSeconds(nextFrame - now));
+                nextFrame = Math.Max(nextFrame, now) + Time.frameStep;
+            }
             Time.frameCount++;
             Time.unscaledTime += Time.frameStep;
             Time.time += Time.frameStep * Time.timeScale;
