@@ -77,12 +77,12 @@ namespace UnityEngine
                 go.transform.position += (Vector3)(rb.velocity * dt);
             }
             var colliders = scene.SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.enabled && !c.destroyed).ToList();
-            var walls = colliders.Where(c => !c.isTrigger && c.attachedRigidbody == null).Select(Bounds).ToList();
-            foreach (var c in colliders)
+            var bodies = colliders.Select(c => c.attachedRigidbody).ToList();
+            var walls = colliders.Where((c, i) => !c.isTrigger && bodies[i] == null).Select(Bounds).ToList();
+            for (int i = 0; i < colliders.Count; i++)
             {
-                var rb = c.attachedRigidbody;
-                if (c.isTrigger || rb == null) continue;
-                foreach (var wall in walls) PushOut(c, rb, wall);
+                if (colliders[i].isTrigger || bodies[i] == null) continue;
+                foreach (var wall in walls) PushOut(colliders[i], bodies[i], wall);
             }
             var bounds = colliders.Select(Bounds).ToList();
             var now = new Dictionary<(Collider2D, Collider2D), bool>();
@@ -90,7 +90,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
-                    var ra = a.attachedRigidbody; var rbB = b.attachedRigidbody;
+                    var ra = bodies[i]; var rbB = bodies[j];
                     if ((ra == null && rbB == null) || (ra != null && ra == rbB)) continue;
                     if (Overlap(bounds[i], bounds[j])) now[(a, b)] = a.isTrigger || b.isTrigger;
                 }
