@@ -171,7 +171,7 @@ public class GameJobTests
     [Fact]
     public void FishSwimAndTurn()
     {
-        var output = GameRun.Run(GameRun.StartLevel + "; show; wait 14; show", null, null, true);
+        var output = GameRun.Run(GameRun.StartLevel + "; show; wait 14; show; wait 8; show; wait 3; show", null, null, true);
         var shows = output.Split("== time");
         Assert.Contains("duck(Clone) pos=", shows[1]);
         Assert.Contains("scale=(0.08,0.08)", Line(shows[1], "duck(Clone)"));
@@ -180,6 +180,8 @@ public class GameJobTests
         Assert.NotEqual(Line(shows[1], "Fish/carp(Clone)"), Line(shows[2], "Fish/carp(Clone)"));
         Assert.Equal(Line(shows[1], "Fish/starFish(Clone)"), Line(shows[2], "Fish/starFish(Clone)"));
         Assert.Contains("shrimp(Clone) pos=", shows[2]);
+        float carbAfterWall = PosX(Line(shows[3], "carb(Clone)")), carbLater = PosX(Line(shows[4], "carb(Clone)"));
+        Assert.True(carbLater < carbAfterWall && carbAfterWall < 22.7f, "the carb walked back from the right wall");
     }
 
     [Fact]

@@ -418,6 +418,7 @@ public static class Scene
         else if (fish is Carb carb)
         {
             carb.rigidbody = body;
+            body.gravityScale = 1;
         }
         return go;
     }
