@@ -66,7 +66,7 @@ public class Carp : Fish
     {
         var x = dir1 == FishDir.left ? -0.2f : 1.2f;
         Vector3 worldPos = new Vector3(x, Random.value,
-        Level._instance.LevelCamera[GameManager.Instance.curStage].transform.position.z);
+        -Level._instance.LevelCamera[GameManager.Instance.curStage].transform.position.z);
         target1 = Level._instance.LevelCamera[GameManager.Instance.curStage].ViewportToWorldPoint(worldPos);
     }
 

@@ -38,6 +38,7 @@ public class CoinShow : MonoBehaviour
     {
         DataMgr.coinEvent += CoinEvent;
         CoinEvent();
+        DataMgr.Instance.PlayCoinAni();
     }
     void DisCoin()
     {
@@ -46,7 +47,6 @@ public class CoinShow : MonoBehaviour
     void CoinEvent()
     {
         int[] CoinArr = DataMgr.Instance.CheckHasCoinAni();
-        DataMgr.Instance.PlayCoinAni();
         if (CoinArr[0] >= CoinArr[1] && CoinArr[0] <= CoinArr[1])
         {
             return;

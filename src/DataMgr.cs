@@ -3,7 +3,8 @@
  * singleton. It also wraps PlayerPrefs for everything the game keeps on the device: the guide
  * flag, per-level times, coins, unlocked skins and chosen skins. Every setter writes its key and
  * saves at once. The coin setter clamps the value, records an old/new pair for a coin animation
- * and raises coinEvent. Screens read that pair with CheckHasCoinAni and clear it with PlayCoinAni.
+ * and raises coinEvent. Screens read that pair with CheckHasCoinAni; PlayCoinAni clears it once
+ * every handler has read it, or once a screen shows it on opening.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -122,6 +123,7 @@ public class DataMgr
             if (coinEvent != null)
             {
                 coinEvent();
+                PlayCoinAni();
             }
             PlayerPrefs.SetInt("CoinNum", value);
             PlayerPrefs.Save();

@@ -78,6 +78,7 @@ public class Fish : MonoBehaviour
     [HideInInspector]
     public bool Eat = false;//是否被吃掉了
     DateTime LastShowInserTime = new DateTime(2019, 1, 1);
+    DateTime LastRunAwayTime = new DateTime(2019, 1, 1);
 
     public virtual void Start()
     {
@@ -148,11 +149,11 @@ public class Fish : MonoBehaviour
     }
     bool ISRunAway()
     {
-        if ((DateTime.Now - LastShowInserTime).TotalSeconds < 3)
+        if ((DateTime.Now - LastRunAwayTime).TotalSeconds < 3)
         {
             return false;
         }
-        LastShowInserTime = DateTime.Now;
+        LastRunAwayTime = DateTime.Now;
         return true;
     }
     bool IsBusy()

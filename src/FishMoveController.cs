@@ -132,7 +132,7 @@ public class FishMoveController : Fish
             SoundManger.Instance.PlaySound("splash11");
             StartCoroutine(wait());
         }
-        if (other.gameObject.tag.Equals("Fish"))
+        if (other.gameObject.tag.Equals("Fish") && !hasFinish)
         {
             var fish = other.gameObject.GetComponent<Fish>();
             if (fish != null && !fish.Eat)

@@ -77,12 +77,12 @@ public class LevelManager : MonoBehaviour
             {
                 Fish fish = Instantiate(data.fish,curLevel.fishParent);
                 gamedata.Instance.Fishlist[fishData.FishID]++;
-                pose++;
                 fish.transform.localPosition = new Vector3(data.poses[pose % data.poses.Length].x, data.poses[pose % data.poses.Length].y, 0);//鱼的坐标
                 if (data.poses[pose % data.poses.Length].z == -1)//判断初始左右方向
                 {
                     fish.dir = Vector2.left;
                 }
+                pose++;
                 createNum++;
             }
             yield return new WaitForSeconds(data.freshTime);

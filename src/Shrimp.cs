@@ -153,7 +153,7 @@ public class Shrimp : Fish
     private void SetTarget()
     {
         var xP = (int)dir1 == 0 ? -0.2f : 1.2f;
-        var pos = new Vector3(xP, Random.value, Level._instance.LevelCamera[GameManager.Instance.curStage].transform.position.z);
+        var pos = new Vector3(xP, Random.value, -Level._instance.LevelCamera[GameManager.Instance.curStage].transform.position.z);
         target1 = Level._instance.LevelCamera[GameManager.Instance.curStage].ViewportToWorldPoint(pos);
     }
     private Transform target;

@@ -61,7 +61,7 @@ public class Table<T> : ScriptableObject where T : BaseData
     {
         // Out-of-range rows give default; -1 is accepted so that FindRow's not-found result passes
         // straight through.
-        return row != -1 && row < values.Count ? values[row] : default(T);
+        return row >= 0 && row < values.Count ? values[row] : default(T);
     }
 
     public static int FindRow(int id)
@@ -122,7 +122,7 @@ public class TableAsset<T> : ScriptableObject where T : BaseData
                     // Short rows are logged and skipped; extra trailing cells are ignored.
                     if (values.Length < columns.Length)
                     {
-                        Debug.LogError(string.Format("Not match Line:{0} in Table:{1}", row, Table<T>.file));
+                        Debug.LogError(string.Format("Not match Line:{0} in Table:{1}", row, file));
                         row++;
                         continue;
                     }
@@ -147,7 +147,7 @@ public class TableAsset<T> : ScriptableObject where T : BaseData
                             }
                             catch (Exception e)
                             {
-                                Debug.LogError(string.Format("Can't Parse Line:{0} Field:{1} Value:{2} in Table:{3} {4}", row, field, values[index], Table<T>.file, e.Message));
+                                Debug.LogError(string.Format("Can't Parse Line:{0} Field:{1} Value:{2} in Table:{3} {4}", row, field, values[index], file, e.Message));
                             }
                         }
                     }

@@ -17,6 +17,7 @@ public class ViewBase : MonoBehaviour
         if (aniType == ViewAniType.Alpha)
         {
             CanvasGroup group = this.GetComponent<CanvasGroup>();
+            group.DOKill();
             group.alpha = 0;
             DOTween.To(() => group.alpha, x => group.alpha = x, 1, 0.1f).SetUpdate(true);
         }
@@ -26,7 +27,7 @@ public class ViewBase : MonoBehaviour
         if (aniType == ViewAniType.Alpha)
         {
             CanvasGroup group = this.GetComponent<CanvasGroup>();
-            DOTween.To(() => group.alpha, x => group.alpha = x, 0, 0.3f).SetUpdate(true).OnComplete(delegate () {
+            group.DOFade(0, 0.3f).SetUpdate(true).OnComplete(delegate () {
                 gameObject.SetActive(false);
             });
         }

@@ -221,7 +221,6 @@ public class GameJobTests
     public void EscapeQuits()
     {
         var output = GameRun.Run("wait 0.5; press Escape; show");
-        Assert.Contains("Android tj.APP.ExApi.Quit()", output);
         Assert.Contains("Application.Quit", output);
         Assert.DoesNotContain("== time", output);
     }

@@ -256,6 +256,9 @@ public class PartsTests
         VELMENEX.CFG.Api.synced = true;
         VELMENEX.CFG.Api._WaitSync(null);
         Assert.True(ran);
+        int runs = 0;
+        TJCfg.WaitForData(() => TJCfg.WaitForData(() => runs++));
+        Assert.Equal(1, runs);
         TJCfg.onlineParam = "[{\"key\":\"ID\",\"value\":7},{\"key\":\"FishType\",\"value\":\"carp\"}]";
         var row = TJCfg.GetOnlineParam<FishDataTable2>();
         Assert.Equal(7, row.ID);
@@ -340,6 +343,11 @@ public class PartsTests
         manager.HideView();
         Engine.Frames(0.4f);
         Assert.False(manager.goldView.gameObject.activeSelf);
+        manager.ShowPopView(ViewType.Gold);
+        manager.HideView();
+        manager.ShowPopView(ViewType.Gold);
+        Engine.Frames(0.4f);
+        Assert.True(manager.goldView.gameObject.activeSelf);
 
         var goal = Engine.Inactive("Goal").AddComponent<GoalPanel>();
         goal.levelText = goal.gameObject.AddComponent<Text>();

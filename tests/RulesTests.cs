@@ -15,16 +15,11 @@ public class RulesTests
         Engine.FreshPrefs();
     }
 
-    static void CloseStartView()
-    {
-        // The start screen's coin counter consumes the coin pair; closing it unsubscribes it.
-        UIManager.Instance.GetPanel(PanelType.StartView).OnExit();
-    }
-
     [Fact]
     public void CoinsClampAndRecordTheOldNewPairBeforeSaving()
     {
-        CloseStartView();
+        // The start screen's coin counter reads the pair first; the handler below still gets it.
+        UIManager.Instance.GetPanel(PanelType.StartView).OnEnter();
         var data = DataMgr.Instance;
         int[] pair = null;
         int storedDuringEvent = -1;
@@ -105,6 +100,14 @@ public class RulesTests
             Assert.Equal(160f, DataMgr.Instance.GetTimeOfLevel(1));
             gm.CheckLevelGoal(3f);
             Assert.False(gm.isStart);
+            // A fish whose trigger reaches the player after the goal is not eaten and finishes nothing again.
+            Engine.Frames(0.1f);
+            FishMoveController.Instance.Length = 3f;
+            var fish = LevelManager.Instance.GetLevel().fishParent.GetComponentsInChildren<Fish>()[0];
+            fish.GetComponent<Collider2D>().isTrigger = true;
+            fish.transform.position = FishMoveController.Instance.transform.position;
+            Engine.Frames(0.1f);
+            Assert.False(fish.Eat);
             Engine.Frames(0.5f);
             Assert.True(Time.timeScale < 1);
             Engine.Frames(1.5f);
@@ -118,6 +121,26 @@ public class RulesTests
             GameManager.gameEvent -= onEvent;
             UIManager.Instance.GetPanel(PanelType.EndView).OnExit();
         }
+    }
+
+    [Fact]
+    public void SwimmingFishKeepToThePlayersPlaneAndTakeANewState()
+    {
+        var gm = GameManager.Instance;
+        DataMgr.Instance.CurrentLevel = 0;
+        gm.SetLevelGoal(new GoalData { levelIndex = 0, weight = 1.5f, goalTimes = new float[] { 150, 180, 300 } });
+        Engine.Frames(3f);
+        var fishes = LevelManager.Instance.GetLevel().fishParent.GetComponentsInChildren<Fish>();
+        Assert.Contains(fishes, f => f is Carp);
+        Assert.Contains(fishes, f => f is Shrimp);
+        Assert.All(fishes, f => Assert.Equal(0f, f.transform.position.z, 2));
+        var carp = fishes.First(f => f is Carp);
+        // Reading canRote, as the turning species do, holds back no state change.
+        _ = carp.canRote;
+        carp.state = FishState.runaway;
+        Assert.Equal(FishState.runaway, carp.state);
+        gm.GameRecycle();
+        Engine.Frames(0.1f);
     }
 
     [Fact]

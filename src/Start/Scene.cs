@@ -454,6 +454,7 @@ public static class Scene
             Wall("Top", border.transform, 0, 20, 2 * w, 2, "Border");
             level.stageBorders[i] = border;
             var cam = Obj("Stage" + i + "Camera", root.transform).AddComponent<Camera>();
+            cam.transform.localPosition = new Vector3(0, 0, -10);
             cam.orthographic = true;
             cam.orthographicSize = cameraSizes[i];
             cam.enabled = false;

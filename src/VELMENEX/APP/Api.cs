@@ -1,5 +1,5 @@
 /*
- * Reads the distribution channel and quits through the native tj.APP.ExApi class.
+ * Reads the distribution channel and quits through the native tj.APP.ExApi class on Android.
  */
 using UnityEngine;
 
@@ -9,7 +9,16 @@ namespace VELMENEX.APP
     {
         public static void Quit()
         {
-            new AndroidJavaClass("tj.APP.ExApi").CallStatic("Quit");
+            switch (Application.platform)
+            {
+                case RuntimePlatform.Android:
+                    new AndroidJavaClass("tj.APP.ExApi").CallStatic("Quit");
+                    break;
+
+                default:
+                    Application.Quit();
+                    break;
+            }
         }
 
         public static string channel

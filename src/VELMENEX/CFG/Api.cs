@@ -38,7 +38,11 @@ namespace VELMENEX.CFG
 
             if (_synced)
             {
-                foreach (var item in waitList)
+                // The list is taken before its actions run, so an action that waits again drains
+                // only what it queued itself and no action runs twice.
+                var actions = waitList;
+                waitList = new List<Action>();
+                foreach (var item in actions)
                 {
                     try
                     {
@@ -49,7 +53,6 @@ namespace VELMENEX.CFG
                         Debug.LogException(e);
                     }
                 }
-                waitList.Clear();
             }
         }
 
