@@ -15,7 +15,8 @@ public class Table<T> : ScriptableObject where T : BaseData
 {
 
     /// <summary>
-    /// Replaces every static row for T; path is only kept in file for error messages.
+    /// Replaces every static row for T; path is only kept in file (TableAsset.Load names its own
+    /// path in error messages).
     /// </summary>
     public static void Load<T2>(string path = "") where T2 : TableAsset<T>, new()
     {
