@@ -31,7 +31,7 @@ public class FPS : MonoBehaviour
     void Start()
     {
         
-        Talbevel.DelayToDo(this, 5, () =>
+        DelayHelper.DelayToDo(this, 5, () =>
         {
             if (IsStandFPS()==2)
             {

@@ -5,7 +5,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-public static class Talbevel
+public static class DelayHelper
 {
     public static Coroutine DelayToDo(MonoBehaviour host, float delay, Action action, bool useScaledTime)
     {
