@@ -12,7 +12,7 @@ public class Prawn : Fish
     {
         if (collision.tag.Equals("Border"))
         {
-            dir1 = (FishDir)((int)dir1 == 0 ? 1 : 0);
+            dir1 = dir1 == FishDir.left ? FishDir.right : FishDir.left;
             ChangeDir();
             SetTarget();
         }
@@ -21,7 +21,7 @@ public class Prawn : Fish
     {
         if (collision.gameObject.tag.Equals("Border"))
         {
-            dir1 = (FishDir)((int)dir1 == 0 ? 1 : 0);
+            dir1 = dir1 == FishDir.left ? FishDir.right : FishDir.left;
             ChangeDir();
             SetTarget();
         }
@@ -29,7 +29,7 @@ public class Prawn : Fish
     private void ChangeDir()
     {
         var scale = transform.localScale;
-        if ((int)dir1 == 0)
+        if (dir1 == FishDir.left)
         {
             scale.x = -1 * ScaleSize;
         }
@@ -46,7 +46,7 @@ public class Prawn : Fish
         transform.position = Vector3.MoveTowards(transform.position, target1, Speed * Time.deltaTime);
         if (Vector3.Distance(transform.position, target1) <= 10)
         {
-            dir1 = (FishDir)((int)dir1 == 0 ? 1 : 0);
+            dir1 = dir1 == FishDir.left ? FishDir.right : FishDir.left;
             ChangeDir();
             SetTarget();
         }
@@ -72,7 +72,7 @@ public class Prawn : Fish
     }
     private void SetTarget()
     {
-        var xP = (int)dir1 == 0 ? -0.2f : 1.2f;
+        var xP = dir1 == FishDir.left ? -0.2f : 1.2f;
         var pos = new Vector3(xP, Random.value, -Level._instance.LevelCamera[GameManager.Instance.curStage].transform.position.z);
         target1 = Level._instance.LevelCamera[GameManager.Instance.curStage].ViewportToWorldPoint(pos);
     }

@@ -65,7 +65,7 @@ public class Shrimp : Fish
     {
         if (collision.tag.Equals("Border"))
         {
-            dir1 = (FishDir)((int)dir1 == 0 ? 1 : 0);
+            dir1 = dir1 == FishDir.left ? FishDir.right : FishDir.left;
             ChangeDir();
             SetTarget();
         }
@@ -81,7 +81,7 @@ public class Shrimp : Fish
     {
         if (collision.gameObject.tag.Equals("Border"))
         {
-            dir1 = (FishDir)((int)dir1 == 0 ? 1 : 0);
+            dir1 = dir1 == FishDir.left ? FishDir.right : FishDir.left;
             ChangeDir();
             SetTarget();
         }
@@ -109,7 +109,7 @@ public class Shrimp : Fish
     private void ChangeDir()
     {
         var scale = transform.localScale;
-        if ((int)dir1 == 0)
+        if (dir1 == FishDir.left)
         {
             scale.x = -1 * ScaleSize;
         }
@@ -126,7 +126,7 @@ public class Shrimp : Fish
         transform.position = Vector3.MoveTowards(transform.position, target1, Speed * Time.deltaTime);
         if (Vector3.Distance(transform.position, target1) <= 10)
         {
-            dir1 = (FishDir)((int)dir1 == 0 ? 1 : 0);
+            dir1 = dir1 == FishDir.left ? FishDir.right : FishDir.left;
             ChangeDir();
             SetTarget();
         }
@@ -152,7 +152,7 @@ public class Shrimp : Fish
     }
     private void SetTarget()
     {
-        var xP = (int)dir1 == 0 ? -0.2f : 1.2f;
+        var xP = dir1 == FishDir.left ? -0.2f : 1.2f;
         var pos = new Vector3(xP, Random.value, -Level._instance.LevelCamera[GameManager.Instance.curStage].transform.position.z);
         target1 = Level._instance.LevelCamera[GameManager.Instance.curStage].ViewportToWorldPoint(pos);
     }
