@@ -15,7 +15,7 @@ public class gamecontroller : MonoBehaviour {
             GC.Collect();
         });
     }
-    void GCCCCC()
+    void GCCollect()
     {
         GC.Collect();
     }
