@@ -42,12 +42,13 @@ namespace VELMENEX.SDK.redsystem
 
         private void Start()
         {
-            // Hiding also stops the coroutine OnEnable started; SetActive(true) in fl restarts it.
+            // Hiding also stops the coroutine OnEnable started; SetActive(true) in OnDataReady
+            // restarts it.
             gameObject.SetActive(false);
-            TJCfg.WaitForData(fl);
+            TJCfg.WaitForData(OnDataReady);
         }
 
-        private void fl()
+        private void OnDataReady()
         {
             // Unity reports a destroyed component as null, so a late data callback does nothing.
             if (this == null)
@@ -156,7 +157,7 @@ namespace VELMENEX.SDK.redsystem
             {
                 StartCoroutine(ShakeAmin());
                 // Starts one 0.75 s shake every 2.5 s.
-                yield return new WaitForSeconds(1.5f + 1);
+                yield return new WaitForSeconds(2.5f);
             }
         }
 
