@@ -12,11 +12,11 @@ public class TJADHelp : MonoBehaviour
 {
     public static void ShowUpBanner()
     {
-        // Place.大 here versus Place.下 is the only difference between ShowUpBanner and
+        // Place.上 here versus Place.下 is the only difference between ShowUpBanner and
         // ShowDownBanner.
         TJAds.Param adParam = new TJAds.Param()
         {
-            place = TJAds.Place.大
+            place = TJAds.Place.上
         };
         TJAds.ShowBanner(adParam);
     }

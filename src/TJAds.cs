@@ -11,7 +11,7 @@ public static class TJAds
         CENTER = 17,
         TOP = 48,
         BOTTOM = 80,
-        大 = TOP | 1,
+        上 = TOP | 1,
         下 = BOTTOM | 1,
         CenterBot = BOTTOM | 1
     }
