@@ -39,7 +39,7 @@ public class FPS : MonoBehaviour
                 int width_7 = (int)(Screen.currentResolution.width * 0.7f);
                 // For example, a 1920x1080 display becomes 1344x756. Sizes come from the display
                 // resolution and are truncated to int.
-                int height_7 = (int)(Screen.currentResolution.height * 0.7f); ;
+                int height_7 = (int)(Screen.currentResolution.height * 0.7f);
 
                 Screen.SetResolution(width_7, height_7, true);
             }

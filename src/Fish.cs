@@ -109,7 +109,7 @@ public class Fish : MonoBehaviour
         if (Eat)
         {
             return;
-        };
+        }
         Eat = true;
         if (!outsideWater)
         {

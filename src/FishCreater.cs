@@ -28,7 +28,7 @@ public class FishCreater : MonoBehaviour
     private void Create(FishType fishID,int max)
     {
         string type = DataMgr.Instance.GetFishDataByType(fishID).type.ToString();
-        Transform go = transform.FindRecursivelyLike(type); ;
+        Transform go = transform.FindRecursivelyLike(type);
         if (!root.ContainsKey(type))
         {
             root.Add(type, go);

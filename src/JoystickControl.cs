@@ -46,7 +46,7 @@ public class JoystickControl : MonoBehaviour
         if (state == E_GameState.start)
         {
             isStart = true;
-            isSpeedUp = false; ;
+            isSpeedUp = false;
             stickJoy.SetActive(true);
         }
         else if (state == E_GameState.recycleLevel)

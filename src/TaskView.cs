@@ -45,9 +45,9 @@ public class TaskView : BasePanel
     {
         if (type == 0)
         {
-            taskCenters[0].localEulerAngles = Vector3.zero * 9;
-            taskCenters[1].localEulerAngles = Vector3.zero * 9;
-            taskCenters[2].localEulerAngles = Vector3.zero * 9;
+            taskCenters[0].localEulerAngles = Vector3.zero;
+            taskCenters[1].localEulerAngles = Vector3.zero;
+            taskCenters[2].localEulerAngles = Vector3.zero;
             taskCenters[0].DORotate(Vector3.forward * 9, 0.5f).SetEase(Ease.OutBack).SetDelay(0.1f).SetUpdate(true);
             taskCenters[2].DORotate(Vector3.back * 9, 0.5f).SetEase(Ease.OutBack).SetDelay(0.1f).SetUpdate(true);
         }
