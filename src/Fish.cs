@@ -77,7 +77,7 @@ public class Fish : MonoBehaviour
     public bool outsideWater;
     [HideInInspector]
     public bool Eat = false;//是否被吃掉了
-    DateTime LastShowInserTime = new DateTime(2019, 1, 1);
+    DateTime LastTurnTime = new DateTime(2019, 1, 1);
     DateTime LastRunAwayTime = new DateTime(2019, 1, 1);
 
     public virtual void Start()
@@ -158,11 +158,11 @@ public class Fish : MonoBehaviour
     }
     bool IsBusy()
     {
-        if ((DateTime.Now - LastShowInserTime).TotalSeconds < 0.3f)
+        if ((DateTime.Now - LastTurnTime).TotalSeconds < 0.3f)
         {
             return true;
         }
-        LastShowInserTime = DateTime.Now;
+        LastTurnTime = DateTime.Now;
         return false;
     }
 }
