@@ -1,4 +1,4 @@
-// Jobs 15 to 29: the parts that other code calls, each run through its public calls.
+// The parts that other code calls, each run through its public calls.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// The rules the jobs rest on, called directly on the game's classes in the scene its start builds.
+// The game's rules, called directly on its classes in the scene its start builds.
 using System;
 using System.Collections.Generic;
 using System.IO;

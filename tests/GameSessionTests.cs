@@ -1,10 +1,10 @@
-// Jobs 1 to 14: the built game run as a user runs it, typed commands in, its output read.
+// The built game run as a user runs it: typed commands in, its output read.
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-public class GameJobTests
+public class GameSessionTests
 {
     static string Line(string output, string path)
     {
