@@ -97,9 +97,7 @@ public static class Scene
 
     static Button Btn(string name, Transform parent, UnityAction call = null)
     {
-        var go = Ui(name, parent);
-        go.AddComponent<Image>().sprite = blank;
-        var button = go.AddComponent<Button>();
+        var button = Img(name, parent).gameObject.AddComponent<Button>();
         if (call != null)
         {
             UnityEventTools.AddPersistentListener(button.onClick, call);
@@ -185,8 +183,7 @@ public static class Scene
         }
 
         var effect = scripts.AddComponent<EffectMgr>();
-        var coin = Ui("CoinFly", null);
-        coin.AddComponent<Image>().sprite = blank;
+        var coin = Img("CoinFly", null).gameObject;
         Prefab(null, coin);
         effect.coinPre = coin.transform;
         effect.coinParent = Ui("Coins", canvas.transform).transform;
